@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Concrete location type with no data beyond the base.
+/// </summary>
+public class LocationData : AbstractLocationData
+{
+
+
+}
