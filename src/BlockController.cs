@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// One block of the map.
+/// </summary>
+public class BlockController : MonoBehaviour
+{
+}

@@ -1,0 +1,7 @@
+public class DonatPopup : Singleton<DonatPopup>
+{
+    public DonatPopup()
+    {
+        Instance = this;
+    }
+}

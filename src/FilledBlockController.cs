@@ -1,0 +1,6 @@
+/// <summary>
+/// A block filled with ground, where an item can lie.
+/// </summary>
+public class FilledBlockController : BlockController
+{
+}

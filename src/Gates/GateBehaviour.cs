@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace DiggyDog.Gates
+{
+    public class GateBehaviour : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GuidForObject : MonoBehaviour
+{
+    public string ItemGUIDString;
+}

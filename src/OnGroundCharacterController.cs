@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OnGroundCharacterController : MonoBehaviour
+{
+    public bool IsTalking { get; private set; }
+
+    public void StartTalk()
+    {
+        IsTalking = true;
+    }
+}

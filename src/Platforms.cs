@@ -1,0 +1,4 @@
+public enum Platforms
+{
+    GOOGLE_PLAY
+}

@@ -1,0 +1,7 @@
+public class PlayerController : Singleton<PlayerController>
+{
+    public PlayerController()
+    {
+        Instance = this;
+    }
+}
