@@ -68,7 +68,8 @@ public class GameFlowTests
         Assert.False(LoadingScreen.IS_LOADING_NOW || LoadingScreen.instance.gameObject.activeSelf);
         Assert.Equal((20, 30), (MapController.MAP_WIDTH, MapController.MAP_HEIGTH));
         Assert.NotNull(MapController.getBC(19, 29, false));
-        Assert.Equal("Ambient", PlayerController.Instance.GetComponent<AudioSource>().clip.name);
+        AudioSource ambient = PlayerController.Instance.GetComponent<AudioSource>();
+        Assert.True(ambient.isPlaying && ambient.clip.name == "Ambient");
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(new[] { "1 0 10", "5200 0 0" }, File.ReadAllLines(DBController.FilePath));
     }
