@@ -52,7 +52,6 @@ namespace UnityEngine
         public static void Reset()
         {
             objects.ToList().ForEach(Object.Destroy);
-            objects.Clear();
             starting.Clear();
             coroutines.Clear();
             invokes.Clear();

@@ -44,6 +44,7 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 go.components.ForEach(Destroy);
+                Engine.objects.Remove(go);
             }
             else
             {
@@ -144,7 +145,7 @@ namespace UnityEngine
         public Transform parent;
         public int childCount => Children().Count();
         public Transform GetChild(int index) => Children().ElementAt(index);
-        IEnumerable<Transform> Children() => Engine.objects.Where(o => o != null && o.transform.parent == this).Select(o => o.transform);
+        IEnumerable<Transform> Children() => Engine.objects.Where(o => o.transform.parent == this).Select(o => o.transform);
     }
 
     public class RectTransform
