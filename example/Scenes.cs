@@ -1,5 +1,5 @@
 // Does Unity's part for the game's scripts: fills the bundle table, builds each scene's objects the first time
-// that scene loads, runs frames and plays the game's flows as a player would.
+// that scene loads (a single load unloads Main), runs frames and plays the game's flows as a player would.
 using AssetBundles;
 using ExEvent;
 using PrefabLibrary;
@@ -13,6 +13,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
     static readonly HashSet<string> built = new HashSet<string>();
+    static readonly List<GameObject> sceneObjects = new List<GameObject>();
     static int barStep;
     public static MainMenuWindow menu;
 
@@ -76,12 +77,15 @@ public static class Scenes
 
     static T Add<T>() where T : Component, new()
     {
-        return new GameObject(typeof(T).Name).AddComponent<T>();
+        var go = new GameObject(typeof(T).Name);
+        sceneObjects.Add(go);
+        return go.AddComponent<T>();
     }
 
     static GameObject Wall(string name, float x)
     {
         var wall = new GameObject(name);
+        sceneObjects.Add(wall);
         wall.transform.position = new Vector3(x, 0f);
         wall.AddComponent<SpriteRenderer>().bounds = new Bounds { size = new Vector3(5f, 5f) };
         return wall;
@@ -90,6 +94,12 @@ public static class Scenes
     static void Build(Scene scene, LoadSceneMode mode)
     {
         Debug.Log("Scene loaded: " + scene.name + " (" + mode + ")");
+        if (mode == LoadSceneMode.Single && built.Remove("Main"))
+        {
+            // A single load unloads Main. The Loading and _Begin objects, the dispatcher and the registrator
+            // are kept across loads, as the game keeps them.
+            sceneObjects.ForEach(UnityEngine.Object.Destroy);
+        }
         if (!built.Add(scene.name))
         {
             return;
@@ -119,8 +129,16 @@ public static class Scenes
                 Add<DBController>();
                 break;
             case "Main":
+                if (EventDispatcher.Instance == null)
+                {
+                    Add<EventDispatcher>();
+                }
+                if (TopObjectRegistrator.Instance == null)
+                {
+                    Add<TopObjectRegistrator>();
+                }
+                sceneObjects.Clear();
                 Add<MapController>();
-                Add<TopObjectRegistrator>();
                 Add<SleepController>();
                 Add<DeathContoller>();
                 Add<NewShopController>();

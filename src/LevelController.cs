@@ -216,14 +216,13 @@ public class LevelController : Singleton<LevelController>
     }
 
     /// <summary>
-    /// Stores the new ID and marks it for saving before reloading. nextLocationData now equals
-    /// current, but the next loader run reloads through Init, which is what drives the switch.
+    /// Stores the new ID and marks it for saving before reloading. Only nextLocationData changes here,
+    /// so IsFirstLoad() is false and the loader tears the old scene down before SetNextLocAsCurrent.
     /// </summary>
     void Callback(GameObject locobj)
     {
         currentUniLocationData = locobj.GetComponent<UniLocationData>();
-        currentLevelData = currentUniLocationData.location;
-        nextLocationData = currentLevelData;
+        nextLocationData = currentUniLocationData.location;
         data.IntValue = nextLocationData.SaveID;
         needSave = true;
         Singleton<SleepController>.Instance.FinishBlockedSleep(false);

@@ -237,17 +237,20 @@ public class LoadingScreen : MonoBehaviour
             yield return Singleton<DBController>.Instance.AutoSaveForce();
             try
             {
-                // This throws when OnStartChangeScene has no subscribers. The empty catch swallows
-                // that and also skips the Destroy calls after it.
-                OnStartChangeScene();
-                Object.Destroy(Singleton<TopObjectRegistrator>.Instance.gameObject);
-                if (EventDispatcher.Instance != null)
+                // A handler that throws is logged, and the Destroy calls below still run.
+                if (OnStartChangeScene != null)
                 {
-                    Object.Destroy(EventDispatcher.Instance.gameObject);
+                    OnStartChangeScene();
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Debug.LogException(e);
+            }
+            Object.Destroy(Singleton<TopObjectRegistrator>.Instance.gameObject);
+            if (EventDispatcher.Instance != null)
+            {
+                Object.Destroy(EventDispatcher.Instance.gameObject);
             }
             SceneManager.LoadScene("Empty", LoadSceneMode.Single);
             yield return null;

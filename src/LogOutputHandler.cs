@@ -16,6 +16,11 @@ public class LogOutputHandler : MonoBehaviour {
         Application.logMessageReceived += HandleLog;
     }
 
+    void OnDestroy()
+    {
+        Application.logMessageReceived -= HandleLog;
+    }
+
     public void HandleLog(string logString, string stackTrace, LogType type)
     {
     }

@@ -103,7 +103,10 @@ public class GameFlowTests
         TestWorld.OpenWith();
         Scenes.Startup();
         Scenes.Play();
+        TopObjectRegistrator oldRegistrator = TopObjectRegistrator.Instance;
         Assert.True(Scenes.Next());
+        Assert.True(oldRegistrator == null);
+        Assert.Equal(1, TopObjectRegistrator.Instance.transform.childCount);
         Assert.Equal(1, LevelController.currentLevel);
         Assert.Equal(36, MapController.MAP_HEIGTH);
         Assert.Contains("5200 0 1", File.ReadAllLines(DBController.FilePath));

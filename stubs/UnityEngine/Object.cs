@@ -35,6 +35,7 @@ namespace UnityEngine
             return copy;
         }
 
+        /// <summary>Destroys the object; a GameObject with its components and its children.</summary>
         public static void Destroy(Object obj)
         {
             if (obj == null)
@@ -43,6 +44,7 @@ namespace UnityEngine
             }
             if (obj is GameObject go)
             {
+                Engine.objects.Where(o => o.transform.parent == go.transform).ToList().ForEach(Destroy);
                 go.components.ForEach(Destroy);
                 Engine.objects.Remove(go);
             }
