@@ -44,7 +44,7 @@ namespace UnityEngine
             }
             if (obj is GameObject go)
             {
-                Engine.objects.Where(o => o.transform.parent == go.transform).ToList().ForEach(Destroy);
+                go.transform.Children().ToList().ForEach(child => Destroy(child.gameObject));
                 go.components.ForEach(Destroy);
                 Engine.objects.Remove(go);
             }
@@ -147,7 +147,7 @@ namespace UnityEngine
         public Transform parent;
         public int childCount => Children().Count();
         public Transform GetChild(int index) => Children().ElementAt(index);
-        IEnumerable<Transform> Children() => Engine.objects.Where(o => o.transform.parent == this).Select(o => o.transform);
+        internal IEnumerable<Transform> Children() => Engine.objects.Where(o => o.transform.parent == this).Select(o => o.transform);
     }
 
     public class RectTransform
