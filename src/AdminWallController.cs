@@ -34,7 +34,6 @@ public class AdminWallController : Singleton<AdminWallController> {
 
 
         int countDown = MapController.MAP_WIDTH/5;
-        var savevector = downWall.transform.position;
         // The bottom wall sits below DownStonesHeight, centred half its height lower and then
         // raised by 0.8.
         downWall.transform.position = new Vector3(downWall.transform.position.x, -LevelController.currentLevelData.DownStonesHeight - (downWall.GetComponent<Renderer>().bounds.size.y / 2) + 0.8f);

@@ -339,8 +339,7 @@ public class LoadingScreen : MonoBehaviour
         }
         yield return null;
 
-        NewShopController newShopController = Singleton<NewShopController>.Instance;
-        newShopController.Init();
+        Singleton<NewShopController>.Instance.Init();
         GC.Collect();
 
         yield return null;

@@ -20,8 +20,7 @@ public class LocationVersionEntry
     {
         get
         {
-            PlatformVersionEntry entry = null;
-            entry = version.FirstOrDefault(e => e.platform == Platforms.GOOGLE_PLAY);
+            PlatformVersionEntry entry = version.FirstOrDefault(e => e.platform == Platforms.GOOGLE_PLAY);
             if (entry == null)
             {
                 return int.MaxValue;
