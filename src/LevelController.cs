@@ -135,7 +135,7 @@ public class LevelController : Singleton<LevelController>
         if (data == null)
         {
             data = new DBParametrData(5200, 0);
-            data.IntValue = toTutorial ? tutorialLocation.SaveID : 0;
+            data.IntValue = toTutorial ? tutorialLocation.SaveID : UNI_LEVEL;
 
             needSave = true;
         }
@@ -143,7 +143,7 @@ public class LevelController : Singleton<LevelController>
         // The bundle comes from GetAsset, so IDs 0 and 101 or higher load from LOCATION0 and the
         // rest from LOCATION1. The prefab name is "UniLocation_" plus the ID, for example
         // "UniLocation_3".
-        AssetLoadingManager.EnqueueOpertion<GameObject>((AbstractLocationData.GetAsset(data.IntValue)).GetString(), string.Concat("UniLocation_", data.IntValue), OnLevelLoaded);
+        AssetLoadingManager.EnqueueOpertion<GameObject>(AbstractLocationData.GetAsset(data.IntValue).GetString(), "UniLocation_" + data.IntValue, OnLevelLoaded);
     }
 
     /// <summary>
@@ -212,7 +212,7 @@ public class LevelController : Singleton<LevelController>
     /// </summary>
     public void GoToLocation(int i, string bundle)
     {
-        AssetLoadingManager.EnqueueOpertion<GameObject>((AbstractLocationData.GetAsset(i)).GetString(), string.Concat("UniLocation_", i), Callback);
+        AssetLoadingManager.EnqueueOpertion<GameObject>(AbstractLocationData.GetAsset(i).GetString(), "UniLocation_" + i, Callback);
     }
 
     /// <summary>
@@ -239,6 +239,6 @@ public class LevelController : Singleton<LevelController>
 
     public void LoadLocation(int i, System.Action<GameObject> callback)
     {
-        AssetLoadingManager.EnqueueOpertion<GameObject>((AbstractLocationData.GetAsset(i)).GetString(), string.Concat("UniLocation_", i), callback);
+        AssetLoadingManager.EnqueueOpertion<GameObject>(AbstractLocationData.GetAsset(i).GetString(), "UniLocation_" + i, callback);
     }
 }

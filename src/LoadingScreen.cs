@@ -60,7 +60,7 @@ public class LoadingScreen : MonoBehaviour
         loadedMap = false;
         // Only this screen's handler is registered. OnDestroy clears it so a destroyed instance is
         // never called back.
-        AssetLoadingManager.OnFinish = new AssetLoadingManager.OnFinishLoadLocationAssetsDelegate(OnFinish);
+        AssetLoadingManager.OnFinish = OnFinish;
         camera.gameObject.SetActive(true);
         gameObject.SetActive(true);
         if (!FIRSTLOAD)
